@@ -1,0 +1,133 @@
+using System.Collections.Generic; 
+using System.Data.OleDb; 
+using System.Data; 
+
+namespace OleDbDAL 
+{     
+	public class DAL 
+    { 
+        OleDbConnection conn; 
+        OleDbCommand comm; 
+        OleDbDataAdapter da; 
+        DataTable dt; 
+        private OleDbCommandBuilder builder; 
+        
+        public DataView dv
+        {
+            get
+            {
+                return dataView;
+            }
+            set
+            {
+                dataView = value;
+            }
+        }
+
+        private DataView dataView; 
+        public DAL()
+        { 
+            da = new OleDbDataAdapter(); 
+            conn = new OleDbConnection(); 
+            comm = new OleDbCommand();
+            comm.Connection = conn; 
+            da.SelectCommand = comm; 
+        }
+
+        public void Connect(string strConnection) 
+        { 
+            conn.ConnectionString = strConnection; 
+            conn.Open();
+        } 
+           
+        public void DisConnect()
+        { 
+            conn.Close(); 
+        } 
+
+        public void EXE(string OLE) 
+        { 
+            comm.CommandText = OLE; 
+            comm.ExecuteNonQuery();
+        }
+
+        public void EXE(string OLE, params object[] OLEParameterList)
+        { 
+            comm.CommandText = OLE;
+            comm.Parameters.Clear();
+            comm.Parameters.AddRange(OLEParameterList); 
+            comm.ExecuteNonQuery(); 
+        }
+
+
+        public DataTable Select(string OLE)
+        { 
+            comm.CommandText = OLE;
+            dt = new DataTable(); 
+            da.Fill(dt);
+            return dt;
+        }
+
+        public DataTable Select(string OLE, params object[] OLEParameterList) 
+        { 
+            comm.CommandText = OLE;
+            comm.Parameters.Clear();
+            comm.Parameters.AddRange(OLEParameterList);
+            dt = new DataTable();
+            builder = new OleDbCommandBuilder(da);
+            da.Fill(dt);
+            return dt;
+        }
+
+        public void Update(DataTable dt)
+        {
+            builder = new OleDbCommandBuilder(da);
+            da.Update(dt);
+        }
+
+        public object SculerExec(string OLE_query) 
+        { 
+            comm.CommandText = OLE_query;
+            object result = comm.ExecuteScalar();
+            return result; 
+        } 
+
+        public object SculerExec(string OLE_query, params object[] OLEParameterList)
+        {
+            comm.CommandText = OLE_query;
+            comm.Parameters.Clear();
+            comm.Parameters.AddRange(OLEParameterList);
+            object result = comm.ExecuteScalar();
+            return result;
+        }
+
+        public void executeInsertQuery(string OLE_query)
+        {
+            comm.CommandText = OLE_query;
+            comm.ExecuteNonQuery();
+        }
+
+        public void executeInsertQuery(string OLE_query, params object[] OLEParameterList)
+        {
+            comm.CommandText = OLE_query;
+            comm.Parameters.Clear();
+            comm.Parameters.AddRange(OLEParameterList);
+            comm.ExecuteNonQuery();
+        }
+
+        public void executeUpdateQuery(string OLE_query, params object[] OLEParameterList)
+        {
+            comm.CommandText = OLE_query;
+            comm.Parameters.Clear();
+            comm.Parameters.AddRange(OLEParameterList);
+            comm.ExecuteNonQuery();
+        }
+
+        public void executeUpdateQuery(string OLE_query) 
+        { 
+            comm.CommandText = OLE_query; 
+            comm.ExecuteNonQuery(); 
+        } 
+    } 
+
+} 
