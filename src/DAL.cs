@@ -31,7 +31,7 @@ namespace OleDbDAL
             conn = new OleDbConnection(); 
             comm = new OleDbCommand();
             comm.Connection = conn; 
-            da.SelectCommand = comm; 
+            da.SelectCommand = conn.CreateCommand(); 
         }
 
         public void Connect(string strConnection) 
@@ -62,7 +62,7 @@ namespace OleDbDAL
 
         public DataTable Select(string OLE)
         { 
-            comm.CommandText = OLE;
+            da.SelectCommand.CommandText = OLE;
             dt = new DataTable(); 
             da.Fill(dt);
             return dt;
@@ -70,10 +70,11 @@ namespace OleDbDAL
 
         public DataTable Select(string OLE, params object[] OLEParameterList) 
         { 
-            comm.CommandText = OLE;
-            comm.Parameters.Clear();
-            comm.Parameters.AddRange(OLEParameterList);
+            da.SelectCommand.CommandText = OLE;
+            da.SelectCommand.Parameters.Clear();
+            da.SelectCommand.Parameters.AddRange(OLEParameterList);
             dt = new DataTable();
+            if (builder != null) builder.Dispose();
             builder = new OleDbCommandBuilder(da);
             da.Fill(dt);
             return dt;
@@ -81,6 +82,7 @@ namespace OleDbDAL
 
         public void Update(DataTable dt)
         {
+            if (builder != null) builder.Dispose();
             builder = new OleDbCommandBuilder(da);
             da.Update(dt);
         }

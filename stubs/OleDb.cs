@@ -1,4 +1,4 @@
-// Stand-in for the OLE DB provider (Windows only): the classes DAL uses, handing the work on to SQLite.
+// Stand-in for System.Data.OleDb (Windows only) that hands the work on to SQLite.
 using System.Data.Common;
 using Microsoft.Data.Sqlite;
 

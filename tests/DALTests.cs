@@ -74,14 +74,17 @@ public class DALTests
     [Fact]
     public void UpdateSavesChangedAddedAndDeletedRows()
     {
-        dal.EXE("UPDATE item SET name = NULL WHERE id = 2");
-        DataTable dt = dal.Select("SELECT * FROM item");
+        DataTable dt = dal.Select("SELECT id FROM item");
+        dt.Rows.Add(5);
+        dal.Update(dt);
+        dt = dal.Select("SELECT * FROM item");
+        Assert.Equal("pen", Name(1));
         dt.Rows[0]["name"] = "red pen";
-        dt.Rows[1].Delete();
+        dt.Rows[2].Delete();
         dt.Rows.Add(3, "pad");
         dal.Update(dt);
         Assert.Equal("red pen", Name(1));
-        Assert.Null(Name(2));
+        Assert.Null(Name(5));
         Assert.Equal("pad", Name(3));
     }
 }
