@@ -90,8 +90,7 @@ namespace OleDbDAL
         public object SculerExec(string OLE_query) 
         { 
             comm.CommandText = OLE_query;
-            object result = comm.ExecuteScalar();
-            return result; 
+            return comm.ExecuteScalar(); 
         } 
 
         public object SculerExec(string OLE_query, params object[] OLEParameterList)
@@ -99,8 +98,7 @@ namespace OleDbDAL
             comm.CommandText = OLE_query;
             comm.Parameters.Clear();
             comm.Parameters.AddRange(OLEParameterList);
-            object result = comm.ExecuteScalar();
-            return result;
+            return comm.ExecuteScalar();
         }
 
         public void executeInsertQuery(string OLE_query)
